@@ -1,0 +1,22 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+	/// <summary>
+	/// Per-player figures from Play Games. Probabilities and percentiles are floats, and counts are
+	/// ints.
+	/// </summary>
+	public interface PlayerStats
+	{
+		float getAverageSessionLength();
+		float getChurnProbability();
+		int getDaysSinceLastPlayed();
+		int getNumberOfPurchases();
+		int getNumberOfSessions();
+		float getSessionPercentile();
+		float getSpendPercentile();
+		float getSpendProbability();
+		float getHighSpenderProbability();
+		float getTotalSpendNext28Days();
+	}
+}
