@@ -138,7 +138,7 @@ public class JFKGPSManager :VALVONIXSingletonClass<JFKGPSManager>
 	//just post score to leaderboard
 	public void postScoreToLeaderboard (eModeType modeType, eDifficultType difficultType)
 	{
-		if (modeType == eModeType.eModeTypeNormal) {
+		if (modeType == eModeType.eModeTypeRelax) {
 			switch (difficultType) {
 			case eDifficultType.eDifficultTypeEasy:
 				postingScore (VALVONIXGameManager.mGPlayerScore, "LEADERBOARD_BEGINNER_ID");
@@ -231,7 +231,7 @@ public class JFKGPSManager :VALVONIXSingletonClass<JFKGPSManager>
 	public void unlockDifficult (eModeType modeType, eDifficultType difficultType, int stage)
 	{
 		if (stage == 10) {
-			if (modeType == eModeType.eModeTypeNormal) {
+			if (modeType == eModeType.eModeTypeRelax) {
 				switch (difficultType) {
 				case eDifficultType.eDifficultTypeEasy:
 					unlockAchievement ("ACHIEVEMENT_LET_GET_A_STEP_ID", 100.0f);
@@ -274,7 +274,7 @@ public class JFKGPSManager :VALVONIXSingletonClass<JFKGPSManager>
 	//unlock achievement if you think you are not busy :)
 	public void UnlockRelaxAnytimeAnywhere (int stage, eModeType mode)
 	{
-		if (stage == 50 && mode == eModeType.eModeTypeNormal) {
+		if (stage == 50 && mode == eModeType.eModeTypeRelax) {
 			unlockAchievement ("ACHIEVEMENT_RELAX_TAKE_IT_EASILY_ID", 100.0f);
 		}
 	}

@@ -463,7 +463,7 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 			// tile even when the raycast hits several.
 			if (hit.collider != null && hit.collider.tag == "Tile" && !VALVONIXInputManager.gIsGetTarget) {
 				var tile = hit.collider.gameObject.GetComponent<VALVONIXTile> ();
-				if (mEditType == eEditType.eEditTypeNone) {
+				if (mEditType == eEditType.eEditTypePlayGame) {
 					if (!tile.mNode.mIsNotWalkable) {
 						VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playTileTouch ();
 

@@ -206,7 +206,7 @@ public class VALVONIXGameManager : VALVONIXSingletonClass<VALVONIXGameManager>
 
 			// A timed round whose clock has run out should not be resumed, so its saved board is
 			// deleted after the save above; classic mode has no clock and keeps its board.
-			if (VALVONIXTimeManager.Instance.mGameTime <= 0  && VALVONIXBoardManager.Instance.mModeType != eModeType.classic)
+			if (VALVONIXTimeManager.Instance.mGameTime <= 0  && VALVONIXBoardManager.Instance.mModeType != eModeType.eModeTypeRelax)
 			{
 				Debug.Log("mgame time =0");
 				if (ES2.Exists("BoardData"))
@@ -232,7 +232,7 @@ public class VALVONIXGameManager : VALVONIXSingletonClass<VALVONIXGameManager>
 
 		// Same rule as on resume: after saving, a finished timed round has its saved board
 		// removed.
-		if (VALVONIXTimeManager.Instance.mGameTime <= 0  && VALVONIXBoardManager.Instance.mModeType != eModeType.classic)
+		if (VALVONIXTimeManager.Instance.mGameTime <= 0  && VALVONIXBoardManager.Instance.mModeType != eModeType.eModeTypeRelax)
 		{
 			Debug.Log("mgame time =0");
 			if (ES2.Exists("BoardData"))

@@ -81,7 +81,7 @@ public class VALVONIXGameOverUI : VALVONIXPanelUI<VALVONIXObjectPool>
     public void openLeaderboard()
     {
         VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
-        if (VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mModeType == eModeType.eModeTypeNormal)
+        if (VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mModeType == eModeType.eModeTypeRelax)
         {
             switch (VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mDifficultType)
             {

@@ -264,7 +264,7 @@ public class VALVONIXGameUI : VALVONIXPanelUI<VALVONIXObjectPool>
     {
         // Infinity mode has no countdown. A max time of zero would divide by zero below, so both
         // cases leave the bar unchanged.
-        if (VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mModeType == VALVONIXBoardManager.eModeType.eModeTypeInfinityMode || VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.mMaxGameTime == 0)
+        if (VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mModeType == eModeType.eModeTypeRelax || VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.mMaxGameTime == 0)
         {
             return;
         }

@@ -34,7 +34,7 @@ public class VALVONIXSaveManager : VALVONIXSingletonClass<VALVONIXSaveManager> {
 				_serializeData.mScoreDict = read.ReadDictionary<eModeType,VALVONIXSaveDifficultData> ();
 				// This replaces the whole table, so any mode missing from the file is gone
 				// afterwards.
-				VALVONIXGameManager.instance.mScoreDict = _serializeData.mScoreDict;
+				VALVONIXGameManager.Instance.mScoreDict = _serializeData.mScoreDict;
 			}
 		}
 	}

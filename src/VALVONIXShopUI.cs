@@ -148,7 +148,7 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 	{
 		// In normal mode the watch-ads-for-time row is hidden, and the remaining rows move up into
 		// the first recorded positions.
-		if (VALVONIXBoardManager.Instance.mModeType == eModeType.eModeNormal) {
+		if (VALVONIXBoardManager.Instance.mModeType == eModeType.eModeTypeRelax) {
 
 			List<VALVONIXShopProductUI> _showArray = new List<VALVONIXShopProductUI> ();
 			for (int i = 0; i < mProductArray.Count; i++) {

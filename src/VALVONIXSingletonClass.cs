@@ -11,6 +11,12 @@ public class VALVONIXSingletonClass<AppControllerType> : VALVONIXMono
 		}
 	}
 
+	public static AppControllerType Instance {
+		get {
+			return sharedObject;
+		}
+	}
+
 	public override void Awake () {
 		base.Awake ();
 		// The most recent instance to run Awake replaces the shared one.

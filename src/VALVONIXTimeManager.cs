@@ -27,7 +27,7 @@ public class VALVONIXTimeManager : VALVONIXSingletonClass<VALVONIXTimeManager> {
 	public void hideTime()
 	{
 		mIsStartCount = false;
-		VALVONIXGameManager.instance.mGameCanvas.mGameUI.hideGameTime();
+		VALVONIXGameManager.Instance.mGameCanvas.mGameUI.hideGameTime();
 	}
 
 	public void restartGameTime(float time)
@@ -104,7 +104,7 @@ public class VALVONIXTimeManager : VALVONIXSingletonClass<VALVONIXTimeManager> {
 
 			// Plays the tick sound on every frame once 10 seconds or less remain.
 			if (mGameTime <= 10) {
-				VALVONIXSoundManager.instance.playTimeTicking ();
+				VALVONIXSoundManager.Instance.playTimeTicking ();
 			}
 
 			if (mGameTime <= 0) {

@@ -3,25 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
-namespace UnityEngine
-{
-	public enum ePanelScroolType
-	{
-		ePanelScroolTypeVerticalTop,
-		ePanelScroolTypeVerticalBottom,
-		ePanelScroolTypeHorizontalLeft,
-		ePanelScroolTypeHorizontalRight,
-
-	}
-
-	public enum ePanelScroolListType
-	{
-		epanelScroolTypeListTop,
-		epanelScroolTypeListBottom,
-		ePanelScroolTypeListRight,
-	}
-}
-
 /// <summary>
 /// Panel that fills mProductList with pooled copies of mPrefab, using the prefab's size as the cell
 /// size.
