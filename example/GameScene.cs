@@ -138,6 +138,18 @@ public class GameScene
 		Btn ("Shop", hud.gameObject, hud.showShop);
 		Ui ("AlignCenter", hud.gameObject);
 
+		// Later siblings draw over earlier ones: the menus cover a pause panel left open by Exit, the
+		// game-over panel covers the continue question.
+		var pause = Panel<VALVONIXPauseUI> ("PauseMenu");
+		Btn ("Resume", pause.gameObject, pause.CloseButtonPressed);
+		Btn ("HowToPlay", pause.gameObject, pause.showHowToPlay);
+		pause.mBGMTonggle = Btn ("Music", pause.gameObject, pause.BGMButtonPressed).gameObject.AddComponent<Image> ();
+		pause.mSFXTonggle = Btn ("Sound", pause.gameObject, pause.SFXButtonPressed).gameObject.AddComponent<Image> ();
+		Btn ("Exit", pause.gameObject, pause.ExitToMainMenu);
+
+		var howTo = Panel<VALVONIXHowToPlayUI> ("HowToPlay");
+		Btn ("Close", howTo.gameObject, howTo.CloseButtonPressed);
+
 		var menu = Panel<VALVONIXMainMenuUI> ("MainMenu");
 		menu.mGameTitle = Ui ("Title", menu.gameObject).AddComponent<Image> ();
 		menu.mStartButton = Btn ("Start", menu.gameObject, menu.startGameButtonPressed);
@@ -163,12 +175,9 @@ public class GameScene
 		difficulty.mAttributionButton = Btn ("Attribution", difficulty.gameObject, difficulty.attributionButtonPressed);
 		difficulty.mAttributionText = Label ("AttributionText", difficulty.mAttributionButton.gameObject, "Attribution");
 
-		var pause = Panel<VALVONIXPauseUI> ("PauseMenu");
-		Btn ("Resume", pause.gameObject, pause.CloseButtonPressed);
-		Btn ("HowToPlay", pause.gameObject, pause.showHowToPlay);
-		pause.mBGMTonggle = Btn ("Music", pause.gameObject, pause.BGMButtonPressed).gameObject.AddComponent<Image> ();
-		pause.mSFXTonggle = Btn ("Sound", pause.gameObject, pause.SFXButtonPressed).gameObject.AddComponent<Image> ();
-		Btn ("Exit", pause.gameObject, pause.ExitToMainMenu);
+		var overwrite = Panel<VALVONIXAskOverWriteUI> ("AskOverwrite");
+		Btn ("Yes", overwrite.gameObject, overwrite.yesButtonPressed);
+		Btn ("No", overwrite.gameObject, overwrite.noButtonPressed);
 
 		var shop = Panel<VALVONIXShopUI> ("ShopMenu");
 		shop.mIsUsePrefabs = true;
@@ -178,23 +187,16 @@ public class GameScene
 		shop.mScrollRect.content = shop.mProductList;
 		Btn ("Close", shop.gameObject, shop.CloseButtonPressed);
 
+		var ask = Panel<VALVONIXAskContinuePanel> ("AskContinue");
+		Btn ("Continue", ask.gameObject, ask.continueButtonPressed);
+		Btn ("No", ask.gameObject, ask.noButtonPressed);
+
 		var over = Panel<VALVONIXGameOverUI> ("GameOver");
 		over.mGameOverPanel = Ui ("GameOverPanel", over.gameObject);
 		over.mScoreValueText = Label ("ScoreValue", over.mGameOverPanel, "");
 		over.mBestScoreValueText = Label ("BestScoreValue", over.mGameOverPanel, "");
 		Btn ("MainMenu", over.gameObject, over.mainMenuButtonPressed);
 		Btn ("Leaderboard", over.gameObject, over.openLeaderboard);
-
-		var howTo = Panel<VALVONIXHowToPlayUI> ("HowToPlay");
-		Btn ("Close", howTo.gameObject, howTo.CloseButtonPressed);
-
-		var ask = Panel<VALVONIXAskContinuePanel> ("AskContinue");
-		Btn ("Continue", ask.gameObject, ask.continueButtonPressed);
-		Btn ("No", ask.gameObject, ask.noButtonPressed);
-
-		var overwrite = Panel<VALVONIXAskOverWriteUI> ("AskOverwrite");
-		Btn ("Yes", overwrite.gameObject, overwrite.yesButtonPressed);
-		Btn ("No", overwrite.gameObject, overwrite.noButtonPressed);
 	}
 
 	private VALVONIXShopProductUI ShopRowPrefab ()
@@ -203,7 +205,7 @@ public class GameScene
 		row.GetComponent<RectTransform> ().sizeDelta = new Vector2 (900, 150);
 		var product = row.AddComponent<VALVONIXShopProductUI> ();
 		product.mDesc = Label ("Desc", row, "");
-		product.mIAPNote = Label ("Note", row, "Purchases are kept on this device");
+		product.mIAPNote = Label ("Note", row, "");
 		product.mIAPNote.gameObject.SetActive (false);
 		product.mPricevalue = Label ("Price", row, "");
 		product.mImage = Ui ("Icon", row).AddComponent<Image> ();
