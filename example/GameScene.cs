@@ -138,8 +138,8 @@ public class GameScene
 		Btn ("Shop", hud.gameObject, hud.showShop);
 		Ui ("AlignCenter", hud.gameObject);
 
-		// Later siblings draw over earlier ones: the menus cover a pause panel left open by Exit, the
-		// game-over panel covers the continue question.
+		// Later siblings draw over earlier ones: the menus cover a pause or game-over panel left open
+		// when the player goes back to the main menu.
 		var pause = Panel<VALVONIXPauseUI> ("PauseMenu");
 		Btn ("Resume", pause.gameObject, pause.CloseButtonPressed);
 		Btn ("HowToPlay", pause.gameObject, pause.showHowToPlay);
@@ -149,6 +149,25 @@ public class GameScene
 
 		var howTo = Panel<VALVONIXHowToPlayUI> ("HowToPlay");
 		Btn ("Close", howTo.gameObject, howTo.CloseButtonPressed);
+
+		var shop = Panel<VALVONIXShopUI> ("ShopMenu");
+		shop.mIsUsePrefabs = true;
+		shop.mPrefab = ShopRowPrefab ();
+		shop.mScrollRect = Ui ("Scroll", shop.gameObject).AddComponent<ScrollRect> ();
+		shop.mProductList = Ui ("ProductList", shop.mScrollRect.gameObject).GetComponent<RectTransform> ();
+		shop.mScrollRect.content = shop.mProductList;
+		Btn ("Close", shop.gameObject, shop.CloseButtonPressed);
+
+		var ask = Panel<VALVONIXAskContinuePanel> ("AskContinue");
+		Btn ("Continue", ask.gameObject, ask.continueButtonPressed);
+		Btn ("No", ask.gameObject, ask.noButtonPressed);
+
+		var over = Panel<VALVONIXGameOverUI> ("GameOver");
+		over.mGameOverPanel = Ui ("GameOverPanel", over.gameObject);
+		over.mScoreValueText = Label ("ScoreValue", over.mGameOverPanel, "");
+		over.mBestScoreValueText = Label ("BestScoreValue", over.mGameOverPanel, "");
+		Btn ("MainMenu", over.gameObject, over.mainMenuButtonPressed);
+		Btn ("Leaderboard", over.gameObject, over.openLeaderboard);
 
 		var menu = Panel<VALVONIXMainMenuUI> ("MainMenu");
 		menu.mGameTitle = Ui ("Title", menu.gameObject).AddComponent<Image> ();
@@ -178,25 +197,6 @@ public class GameScene
 		var overwrite = Panel<VALVONIXAskOverWriteUI> ("AskOverwrite");
 		Btn ("Yes", overwrite.gameObject, overwrite.yesButtonPressed);
 		Btn ("No", overwrite.gameObject, overwrite.noButtonPressed);
-
-		var shop = Panel<VALVONIXShopUI> ("ShopMenu");
-		shop.mIsUsePrefabs = true;
-		shop.mPrefab = ShopRowPrefab ();
-		shop.mScrollRect = Ui ("Scroll", shop.gameObject).AddComponent<ScrollRect> ();
-		shop.mProductList = Ui ("ProductList", shop.mScrollRect.gameObject).GetComponent<RectTransform> ();
-		shop.mScrollRect.content = shop.mProductList;
-		Btn ("Close", shop.gameObject, shop.CloseButtonPressed);
-
-		var ask = Panel<VALVONIXAskContinuePanel> ("AskContinue");
-		Btn ("Continue", ask.gameObject, ask.continueButtonPressed);
-		Btn ("No", ask.gameObject, ask.noButtonPressed);
-
-		var over = Panel<VALVONIXGameOverUI> ("GameOver");
-		over.mGameOverPanel = Ui ("GameOverPanel", over.gameObject);
-		over.mScoreValueText = Label ("ScoreValue", over.mGameOverPanel, "");
-		over.mBestScoreValueText = Label ("BestScoreValue", over.mGameOverPanel, "");
-		Btn ("MainMenu", over.gameObject, over.mainMenuButtonPressed);
-		Btn ("Leaderboard", over.gameObject, over.openLeaderboard);
 	}
 
 	private VALVONIXShopProductUI ShopRowPrefab ()

@@ -234,6 +234,7 @@ public class VALVONIXMainMenuUI : VALVONIXPanelUI<VALVONIXObjectPool>
         VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.updateFromLoadGame(boardData.mTileArray);
 
         //update current game score
+        VALVONIXGameManager.mGPlayerScore = boardData.mCurrentBoardScore;
         VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mGameCanvas.mGameUI.updateScore(boardData.mCurrentBoardScore);
 
         //update current game stage

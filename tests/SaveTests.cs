@@ -25,9 +25,11 @@ public class SaveTests : GameTest
 		Assert.Equal (eModeType.eModeTypeSurvival, Board.mModeType);
 		Assert.InRange (VALVONIXTimeManager.Instance.mGameTime, time - 0.1f, time);
 		Assert.False (Shown ("MainMenu"));
-		// The loaded board plays on: its clock runs once the tiles have landed.
+		// The loaded board plays on from its score, and its clock runs once the tiles have landed.
 		Scene.Wait (2f);
 		Assert.InRange (VALVONIXTimeManager.Instance.mGameTime, time - 2f, time - 0.1f);
+		Tap (AdjacentPair ());
+		Assert.Equal ("60", Text ("ScoreText"));
 	}
 
 	[Fact]
