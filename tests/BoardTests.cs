@@ -17,7 +17,15 @@ public class BoardTests : GameTest
 	[Fact]
 	public void AModeAndADifficultyStartAFullBoardInsideAnEmptyRing ()
 	{
-		StartBoard ("Relax");
+		Click ("Start");
+		Click ("Relax");
+		Click ("Easy");
+		// While the tiles fall in, a hint is refused.
+		Click ("Find");
+		Assert.Equal ("3", Text ("FindText"));
+		Scene.Wait (1.45f);
+		VALVONIXTile last = TileAt (16, 9);
+		Assert.Equal ((Vector3)last.mNode.mWorldPos, last.transform.position);
 		int[,] grid = Scene.Grid ();
 		Assert.Equal (18, grid.GetLength (0));
 		Assert.Equal (11, grid.GetLength (1));
@@ -49,8 +57,11 @@ public class BoardTests : GameTest
 		// A second match inside the combo window scores combo 2.
 		Tap (AdjacentPair ());
 		Assert.Equal ("100", Text ("ScoreText"));
+		// A third one praises the combo.
+		Tap (AdjacentPair ());
+		Assert.True (Scene.Canvas.transform.FindChild ("GameUI/PraiseWord/WellDone").gameObject.activeSelf);
 		Scene.Wait (2f);
-		Assert.Equal (2, Pool ("Score").mPooledArray.Count);
+		Assert.Equal (3, Pool ("Score").mPooledArray.Count);
 	}
 
 	[Fact]
