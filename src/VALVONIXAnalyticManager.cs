@@ -8,47 +8,47 @@ using UnityEngine.Analytics;
 public class VALVONIXAnalyticManager : VALVONIXSingletonClass<VALVONIXAnalyticManager> {
 
 	public void trackLoadButtonPressed () {
-		sendEvent ("LoadButtonPressed", new Dictionary<string, object> ());
+		sendEvent ("LoadButtonPressed");
 	}
 
 	public void trackOpenAchievement () {
-		sendEvent ("OpenAchievement", new Dictionary<string, object> ());
+		sendEvent ("OpenAchievement");
 	}
 
 	public void trackOpenLeaderboard () {
-		sendEvent ("OpenLeaderboard", new Dictionary<string, object> ());
+		sendEvent ("OpenLeaderboard");
 	}
 
 	public void trackNativeShare () {
-		sendEvent ("NativeShare", new Dictionary<string, object> ());
+		sendEvent ("NativeShare");
 	}
 
 	public void trackRateUs () {
-		sendEvent ("RateUs", new Dictionary<string, object> ());
+		sendEvent ("RateUs");
 	}
 
 	public void trackOpenPauseUI () {
-		sendEvent ("OpenPauseUI", new Dictionary<string, object> ());
+		sendEvent ("OpenPauseUI");
 	}
 
 	public void trackExitMenu () {
-		sendEvent ("ExitMenu", new Dictionary<string, object> ());
+		sendEvent ("ExitMenu");
 	}
 
 	public void trackTimeVideoReward () {
-		sendEvent ("TimeVideoReward", new Dictionary<string, object> ());
+		sendEvent ("TimeVideoReward");
 	}
 
 	public void trackFindVideoReward () {
-		sendEvent ("FindVideoReward", new Dictionary<string, object> ());
+		sendEvent ("FindVideoReward");
 	}
 
 	public void trackShuffleVideReward () {
-		sendEvent ("ShuffleVideoReward", new Dictionary<string, object> ());
+		sendEvent ("ShuffleVideoReward");
 	}
 
 	public void trackOpenIAP () {
-		sendEvent ("OpenIAP", new Dictionary<string, object> ());
+		sendEvent ("OpenIAP");
 	}
 
 	public void trackUserId (string id) {
@@ -63,7 +63,7 @@ public class VALVONIXAnalyticManager : VALVONIXSingletonClass<VALVONIXAnalyticMa
 		});
 	}
 
-	private void sendEvent (string eventName, Dictionary<string, object> data) {
+	private void sendEvent (string eventName, Dictionary<string, object> data = null) {
 		AnalyticsResult result = Analytics.CustomEvent (eventName, data);
 		Debug.Log ("analytic " + eventName + " : " + result);
 	}

@@ -18,17 +18,9 @@ public class VALVONIXAndroidNativePopupManager : VALVONIXSingletonClass<VALVONIX
 		eMessageStateType result = toMessageState (answer);
 		Debug.Log ("rate popup closed : " + result);
 
-		switch (result) {
-		case eMessageStateType.eMessageStateTypeTypeRated:
-			// Rating opens the game's page in the store.
+		// Rating opens the game's page in the store; remind and decline only close the dialog.
+		if (result == eMessageStateType.eMessageStateTypeTypeRated) {
 			Application.OpenURL (STORE_PAGE_URL);
-			break;
-		case eMessageStateType.eMessageStateTypeTypeRemind:
-			break;
-		case eMessageStateType.eMessageStateTypeTypeDeclined:
-			break;
-		default:
-			break;
 		}
 	}
 
