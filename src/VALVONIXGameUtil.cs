@@ -221,7 +221,7 @@ public class VALVONIXGameUtil : MonoBehaviour {
         gAnnotationArray.Add("DQAG");
         gAnnotationArray.Add("TQAG");
         gAnnotationArray.Add("QAQAG");
-        gAnnotationArray.Add("QIAG");
+        gAnnotationArray.Add("QIQAG");
         gAnnotationArray.Add("SXQAG");
         gAnnotationArray.Add("SPQAG");
         gAnnotationArray.Add("OCQAG");
@@ -268,7 +268,7 @@ public class VALVONIXGameUtil : MonoBehaviour {
         gAnnotationArray.Add("NOOCG");
         gAnnotationArray.Add("NOG");
         gAnnotationArray.Add("UNOG");
-        gAnnotationArray.Add("DNOP");
+        gAnnotationArray.Add("DNOG");
         gAnnotationArray.Add("TNOG");
         gAnnotationArray.Add("QANOG");
         gAnnotationArray.Add("QINOG");

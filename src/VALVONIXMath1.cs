@@ -87,7 +87,7 @@ public class VALVONIXMath1 : MonoBehaviour {
 				fc1 = fc1 + pointToMid;
 				fc1 = fc1 * fRrInv;
 				float doti = Vector3.Dot (r, pointToMid);
-				ph = Mathf.Cos (Vector3.Dot (fUnit1, fc1) * Mathf.Sign (doti));
+				ph = Mathf.Acos (Vector3.Dot (fUnit1, fc1)) * Mathf.Sign (doti);
 			}
 			
 			pRadius = pr;
@@ -218,14 +218,14 @@ public class VALVONIXMath1 : MonoBehaviour {
 		}
 		else
 		{
-			float ax1 = ag * ag * ai * d;
+			float ax1 = ag * ag + ai * d;
 
-			t = -ag + Mathf.Sqrt (ax1) / ai;
+			t = (-ag + Mathf.Sqrt (ax1)) / ai;
 		}
 		
 		//scale points by ratio of the two arcs.
 		Vector3 av = t1 - t2;
-		av = (p2 + av) * t;
+		av = p1 + p2 + av * t;
 		
 		// halve av, which is the bisector of (p1 + t1), (p2 + t2), and pa.
 		av = av * 0.5f;
@@ -319,7 +319,7 @@ public class VALVONIXMath1 : MonoBehaviour {
 			// Interpolate the second arc
 			if (arc2.m_arcLen < float.Epsilon)
 			{
-				pResult = arc1.m_center + arc1.m_axis2;
+				pResult = arc2.m_center + arc2.m_axis1;
 			}
 			else
 			{

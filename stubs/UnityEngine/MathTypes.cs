@@ -142,6 +142,7 @@ namespace UnityEngine
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
+		public static float Acos (float f) { return (float)Math.Acos (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
