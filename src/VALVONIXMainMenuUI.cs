@@ -251,6 +251,11 @@ public class VALVONIXMainMenuUI : VALVONIXPanelUI<VALVONIXObjectPool>
         // Refreshes the bar and text right away, using the restored max time.
         VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mGameCanvas.mGameUI.updateTime(boardData.mGameTime);
 
+        //update time played, stages cleared without find and finds used
+        VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.mPassGameTime = boardData.mPassGameTime;
+        VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mClearStageWithoutFind = boardData.mStageClearWithoutFind;
+        VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mUseFindCount = boardData.mUseFindValue;
+
         //set find value
         VALVONIXSingletonClassPrefabs<VALVONIXBoardManager, VALVONIXTile>.Instance.mFindValue = boardData.mFindValue;
 

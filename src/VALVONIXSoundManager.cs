@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Music loops on one source, effects play on another, and the clock's ticking loops on a third.
+/// Music loops on one source, effects play on another, and the clock's ticking loops on a third for
+/// as long as the clock keeps asking for it.
 /// </summary>
 public class VALVONIXSoundManager : VALVONIXSingletonClass<VALVONIXSoundManager>
 {
@@ -19,6 +20,9 @@ public class VALVONIXSoundManager : VALVONIXSingletonClass<VALVONIXSoundManager>
 	public AudioSource mSFXSource;
 	[HideInInspector]
 	public AudioSource mTickSource;
+
+	// Seconds the ticking goes on without being asked for again.
+	private float mTickHoldTime;
 
 	public override void Awake ()
 	{
@@ -76,10 +80,11 @@ public class VALVONIXSoundManager : VALVONIXSingletonClass<VALVONIXSoundManager>
 
 	/// <summary>
 	/// Called every frame of the last seconds, so the tick starts only when it is not already
-	/// playing.
+	/// playing, and ends once the calls stop.
 	/// </summary>
 	public void playTimeTicking ()
 	{
+		mTickHoldTime = 0.5f;
 		if (!mTickSource.isPlaying) {
 			mTickSource.Play ();
 		}
@@ -88,6 +93,16 @@ public class VALVONIXSoundManager : VALVONIXSingletonClass<VALVONIXSoundManager>
 	public void stopTimeTicking ()
 	{
 		mTickSource.Stop ();
+	}
+
+	void Update ()
+	{
+		if (mTickSource.isPlaying) {
+			mTickHoldTime -= Time.deltaTime;
+			if (mTickHoldTime <= 0) {
+				mTickSource.Stop ();
+			}
+		}
 	}
 
 	public void turnOnBGMMusic ()

@@ -146,12 +146,8 @@ public class BoardTests : GameTest
 	public void ClearingTheLastPairDealsTheNextStageWithMoreTimeAndTheNextMoveRule ()
 	{
 		StartBoard ("Challenge");
-		int[] pair = AdjacentPair ();
-		foreach (VALVONIXTile tile in Board.mTileArray.ToArray ())
-			if (!tile.mIsMatch && !(tile.mNode.mGridX == pair [0] && tile.mNode.mGridY == pair [1]) && !(tile.mNode.mGridX == pair [2] && tile.mNode.mGridY == pair [3]))
-				Empty (tile.mNode.mGridX, tile.mNode.mGridY);
 		float time = VALVONIXTimeManager.Instance.mGameTime;
-		Tap (pair);
+		ClearStage ();
 		Scene.Wait (1f);
 		Assert.Equal (2, Board.mBoardStage);
 		Assert.Equal ("Stage    2", Text ("StageText"));

@@ -97,5 +97,15 @@ public abstract class GameTest : IDisposable
 		Scene.Wait (0.5f);
 	}
 
+	/// <summary>Takes every tile but one adjacent pair off the board, then matches that pair.</summary>
+	protected void ClearStage ()
+	{
+		int[] pair = AdjacentPair ();
+		foreach (VALVONIXTile tile in Board.mTileArray.ToArray ())
+			if (!tile.mIsMatch && !(tile.mNode.mGridX == pair [0] && tile.mNode.mGridY == pair [1]) && !(tile.mNode.mGridX == pair [2] && tile.mNode.mGridY == pair [3]))
+				Empty (tile.mNode.mGridX, tile.mNode.mGridY);
+		Tap (pair);
+	}
+
 	protected VALVONIXPooledManager Pool (string prefab) { return GameObject.Find (prefab + " Pooled").GetComponent<VALVONIXPooledManager> (); }
 }

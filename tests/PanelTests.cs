@@ -22,6 +22,17 @@ public class PanelTests : GameTest
 	}
 
 	[Fact]
+	public void TheTickingEndsOnceAClearedStageLiftsTheClockAboveTenSeconds ()
+	{
+		StartBoard ("Challenge");
+		Scene.Wait (292f);
+		Assert.True (VALVONIXSoundManager.Instance.mTickSource.isPlaying);
+		ClearStage ();
+		Scene.Wait (1f);
+		Assert.False (VALVONIXSoundManager.Instance.mTickSource.isPlaying);
+	}
+
+	[Fact]
 	public void PauseStopsTheClockAndItsTickingUntilResumed ()
 	{
 		StartBoard ("Survival");
