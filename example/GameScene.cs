@@ -269,11 +269,18 @@ public class GameScene
 		return result;
 	}
 
-	/// <summary>Presses the active button of that name and runs a frame; false when there is none.</summary>
+	/// <summary>
+	/// Presses the button of that name on the top-most active panel (the last active child of the
+	/// canvas, as the panels draw in sibling order) and runs a frame; false when there is none.
+	/// </summary>
 	public bool Click (string name)
 	{
+		GameObject top = null;
+		for (int i = 0; i < Canvas.transform.childCount; i++)
+			if (Canvas.transform.GetChild (i).gameObject.activeSelf)
+				top = Canvas.transform.GetChild (i).gameObject;
 		Button button;
-		if (!ActiveButtons ().TryGetValue (name, out button))
+		if (!ActiveButtons ().TryGetValue (name, out button) || !top.GetComponentsInChildren<Button> ().Contains (button))
 			return false;
 		EngineHost.Click (button);
 		Step ();

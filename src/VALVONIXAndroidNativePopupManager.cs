@@ -6,8 +6,8 @@ using AndroidDevice;
 /// </summary>
 public class VALVONIXAndroidNativePopupManager : VALVONIXSingletonClass<VALVONIXAndroidNativePopupManager> {
 
-	private const string RATE_TITLE = "Rate Onet Connect Animal";
-	private const string RATE_MESSAGE = "If you enjoy playing Onet Connect Animal, please take a moment to rate it. Thanks for your support!";
+	private const string RATE_TITLE = "Rate this game";
+	private const string RATE_MESSAGE = "If you enjoy playing this game, please take a moment to rate it. Thanks for your support!";
 	private const string STORE_PAGE_URL = "market://details?id=com.Zennelix.OnetFruit";
 
 	public void OnRatePopUp () {

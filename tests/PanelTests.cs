@@ -33,6 +33,19 @@ public class PanelTests : GameTest
 	}
 
 	[Fact]
+	public void OnlyTheTopPanelsButtonsCanBePressed ()
+	{
+		StartBoard ("Relax");
+		Click ("Pause");
+		Assert.False (Scene.Click ("Shuffle"));
+		Click ("Exit");
+		// The pause panel stays active under the main menu.
+		Assert.False (Scene.Click ("Resume"));
+		Assert.False (Scene.Click ("Shop"));
+		Assert.True (Shown ("MainMenu"));
+	}
+
+	[Fact]
 	public void PauseStopsTheClockAndItsTickingUntilResumed ()
 	{
 		StartBoard ("Survival");

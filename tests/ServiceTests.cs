@@ -50,7 +50,7 @@ public class ServiceTests : GameTest
 	public void TheMenuSharesAndRatesOnTheStorePage ()
 	{
 		Click ("Share");
-		Assert.Equal ("#ONET Connect Animal", ShareSheet.LastSubject);
+		Assert.Contains ("play.google.com", ShareSheet.LastText);
 		RateDialog.PlayerAnswer = RateDialogAnswer.Decline;
 		Click ("RateUs");
 		Assert.Empty (EngineHost.OpenedUrls);
@@ -117,7 +117,7 @@ public class ServiceTests : GameTest
 	{
 		VALVONIXFacebookManager facebook = VALVONIXFacebookManager.Instance;
 		facebook.callFBLoginButton ();
-		facebook.shareContent ("Onet", "my score");
+		facebook.shareContent ("Title", "my score");
 		facebook.postFeedShare ();
 		Assert.Equal (2, FB.Posts.Count);
 		facebook.shareScreenshootFacebookAPI ();
