@@ -280,7 +280,7 @@ public class GameScene
 			if (Canvas.transform.GetChild (i).gameObject.activeSelf)
 				top = Canvas.transform.GetChild (i).gameObject;
 		Button button;
-		if (!ActiveButtons ().TryGetValue (name, out button) || !top.GetComponentsInChildren<Button> ().Contains (button))
+		if (!ActiveButtons ().TryGetValue (name, out button) || !button.transform.IsChildOf (top.transform))
 			return false;
 		EngineHost.Click (button);
 		Step ();
