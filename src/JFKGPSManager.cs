@@ -181,12 +181,12 @@ public class JFKGPSManager :VALVONIXSingletonClass<JFKGPSManager>
 	//Score accumulations
 	public void checkUnlockScoreAchievement (int score)
 	{
-		unlockAchievement ("ACHIEVEMENT_ONE_ACT_ID", score / 6000 * 100);
-		unlockAchievement ("ACHIEVEMENT_THE_SUPERSTAR_ID", score / 50000 * 100);
-		unlockAchievement ("ACHIEVEMENT_THE_STAR_ID", score / 100000 * 100);
-		unlockAchievement ("ACHIEVEMENT_THE_FAN_ID", score / 500000 * 100);
-		unlockAchievement ("ACHIEVEMENT_MASTER_OF_KAH_TAI_ID", score / 1000000 * 100);
-		unlockAchievement ("ACHIEVEMENT_EMPEROR_ID", score / 10000000 * 100);
+		unlockAchievement ("ACHIEVEMENT_ONE_ACT_ID", score / 6000f * 100);
+		unlockAchievement ("ACHIEVEMENT_THE_SUPERSTAR_ID", score / 50000f * 100);
+		unlockAchievement ("ACHIEVEMENT_THE_STAR_ID", score / 100000f * 100);
+		unlockAchievement ("ACHIEVEMENT_THE_FAN_ID", score / 500000f * 100);
+		unlockAchievement ("ACHIEVEMENT_MASTER_OF_KAH_TAI_ID", score / 1000000f * 100);
+		unlockAchievement ("ACHIEVEMENT_EMPEROR_ID", score / 10000000f * 100);
 	}
 
 	/// <summary>
@@ -203,9 +203,9 @@ public class JFKGPSManager :VALVONIXSingletonClass<JFKGPSManager>
 	public void unlockCombo (int combo)
 	{
 		if (combo >= 3) {
-			unlockAchievement ("ACHIEVEMENT_COMBO_3_ID", (combo / 3) * 100);
-			unlockAchievement ("ACHIEVEMENT_COMBO_6_ID", (combo / 6) * 100);
-			unlockAchievement ("ACHIEVEMENT_COMBO_9_ID", (combo / 9) * 100);
+			unlockAchievement ("ACHIEVEMENT_COMBO_3_ID", (combo / 3f) * 100);
+			unlockAchievement ("ACHIEVEMENT_COMBO_6_ID", (combo / 6f) * 100);
+			unlockAchievement ("ACHIEVEMENT_COMBO_9_ID", (combo / 9f) * 100);
 		}
 	}
 		

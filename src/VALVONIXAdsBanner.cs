@@ -15,7 +15,7 @@ public class VALVONIXAdsBanner {
 	/// Must run before any other method here, since they all use the view and request it creates.
 	/// </summary>
 	public void requestBanner (string AndroidID, string IOSID, AdPosition position, AdSize bannerSize) {
-		mBannerView = new BannerView (AndroidID, bannerSize, position);
+		mBannerView = new BannerView (Application.platform == RuntimePlatform.IPhonePlayer ? IOSID : AndroidID, bannerSize, position);
 		mAdRequest = new AdRequest.Builder ().
 			Build ();
 	}
@@ -38,7 +38,7 @@ public class VALVONIXAdsBanner {
 	}
 
 	public void addTestDevice (string testDevices) {
-		AdRequest request = new AdRequest.Builder()
+		mAdRequest = new AdRequest.Builder()
 			.AddTestDevice(AdRequest.TestDeviceSimulator)       // Simulator.
 			.Build();
 

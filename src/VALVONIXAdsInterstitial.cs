@@ -6,13 +6,15 @@ public class VALVONIXAdsInterstitial {
 
 	private InterstitialAd mInterstitialView;
 	private AdRequest mAdRequest;
+	private string mInterstitialID;
 
 
 	public VALVONIXAdsInterstitial () {
 	}
 
 	public void requestInterstitial (string AndroidID, string IOSID) {
-		mInterstitialView = new InterstitialAd (AndroidID);
+		mInterstitialID = Application.platform == RuntimePlatform.IPhonePlayer ? IOSID : AndroidID;
+		mInterstitialView = new InterstitialAd (mInterstitialID);
 		mAdRequest = new AdRequest.Builder ()
 			.Build ();
 	}
@@ -22,7 +24,8 @@ public class VALVONIXAdsInterstitial {
 	/// starts loading at once.
 	/// </summary>
 	public void requestInterstitial (string AndroidID, string IOSID, bool isDirectedToChildren) {
-		mInterstitialView = new InterstitialAd (AndroidID);
+		mInterstitialID = Application.platform == RuntimePlatform.IPhonePlayer ? IOSID : AndroidID;
+		mInterstitialView = new InterstitialAd (mInterstitialID);
 		mAdRequest = new AdRequest.Builder ()
 			.TagForChildDirectedTreatment(isDirectedToChildren)
 			.Build ();
@@ -97,9 +100,11 @@ public class VALVONIXAdsInterstitial {
 	private void OnAdClosed(object sender, EventArgs args)
 	{
 		Debug.Log ("interstitial OnAdClosed");
-		// A shown interstitial cannot be shown again, so a fresh one is loaded as soon as it
-		// closes.
-		loadInterstitial ();
+		// A shown interstitial is used up, so a fresh one for the same unit is made and loaded
+		// as soon as it closes.
+		mInterstitialView.Destroy ();
+		mInterstitialView = new InterstitialAd (mInterstitialID);
+		initInterstitial ();
 	}
 	private void OnAdLeavingApplication(object sender, EventArgs args)
 	{

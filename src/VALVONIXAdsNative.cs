@@ -19,7 +19,7 @@ public class VALVONIXAdsNative {
 	}
 
 	public void requestNative (string AndroidID, string IOSID, string testDevice) {
-		mNativeAds = new NativeExpressAdView(AndroidID, new AdSize(360, 320), AdPosition.BottomLeft);
+		mNativeAds = new NativeExpressAdView(Application.platform == RuntimePlatform.IPhonePlayer ? IOSID : AndroidID, new AdSize(360, 320), AdPosition.BottomLeft);
 		mTestDevice = testDevice;
 	}
 

@@ -922,9 +922,9 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 				}
 			}
 		}
-		// realMoveCount adds one for each tile that moves and subtracts one for each that does
-		// not. It equals movableCount only when every unmatched tile moved in this pass; otherwise
-		// the whole pass repeats.
+		// moveToEmptyNeighbour returns true for a tile that stays, so realMoveCount adds one for
+		// each tile that stays and subtracts one for each that moves. It equals movableCount only
+		// when no tile moved in this pass; otherwise the whole pass repeats.
 		if (movableCount != realMoveCount) {
 			moveToEmptyTile (type);
 		}
@@ -937,7 +937,7 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 	}
 
 	private void OnDrawGizmos () {
-		if (mIsUsingGizmos) {
+		if (!mIsUsingGizmos) {
 			return;
 		}
 		if (mGridArray != null) {

@@ -236,6 +236,7 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 
         //Encode texture into PNG
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "Screenshot.png");
@@ -257,6 +258,7 @@ public class VALVONIXFacebookManager : VALVONIXSingletonClass<VALVONIXFacebookMa
 
         //Encode texture into PNG
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         var wwwForm = new WWWForm();
         // The uploaded bytes come from the named image, not from the captured screen texture

@@ -170,14 +170,11 @@ public class VALVONIXGameCanvas : MonoBehaviour
 		if (mStackPanelArray.Count > 0)
 		{
 
-			// Returns and removes only the first entry, the oldest panel opened, not the newest;
-			// the return stops the loop before the changed list is read again.
-			foreach (var panelTemp  in mStackPanelArray )
-			{
-				removeStack(panelTemp);
+			// Returns and removes only the last entry, the newest panel opened.
+			var panelTemp = mStackPanelArray[mStackPanelArray.Count - 1];
+			mStackPanelArray.RemoveAt(mStackPanelArray.Count - 1);
 
-				return panelTemp;
-			}
+			return panelTemp;
 			
 		}
 		return null;

@@ -49,9 +49,12 @@ public class VALVONIXInputManager : VALVONIXSingletonClass<VALVONIXInputManager>
         }
 
         if(Input.GetMouseButton(0)) {
-            // With two or more touches, the first touch's screen point is used, with depth 0.
+            // With two or more touches, the first touch's screen point is used, at the same
+            // depth as a click.
             if(Input.touchCount > 1) {
-                convertPosition = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
+                Vector3 touchPosition = Input.touches[0].position;
+                touchPosition.z = Camera.main.transform.position.z < 0 ? Camera.main.transform.position.z * -1 : Camera.main.transform.position.z;
+                convertPosition = Camera.main.ScreenToWorldPoint(touchPosition);
 
                 // touchBeginPos also holds the last reported point, so a move fires only on
                 // change. Unity's == treats near-equal vectors as equal.
@@ -82,7 +85,9 @@ public class VALVONIXInputManager : VALVONIXSingletonClass<VALVONIXInputManager>
         }
 
         if(Input.GetMouseButtonUp(0)) {
-            convertPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 clickPosition = Input.mousePosition;
+            clickPosition.z = Camera.main.transform.position.z < 0 ? Camera.main.transform.position.z * -1 : Camera.main.transform.position.z;
+            convertPosition = Camera.main.ScreenToWorldPoint(clickPosition);
             touchEndPos = convertPosition;
             // Clearing this lets the next press raise began again.
             isTouchStart = false;

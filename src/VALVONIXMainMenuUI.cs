@@ -61,9 +61,9 @@ public class VALVONIXMainMenuUI : VALVONIXPanelUI<VALVONIXObjectPool>
         mLoadButton.gameObject.SetActive(false);
         mGoogleConnectButton.gameObject.SetActive(false);
         mAchievementButton.gameObject.SetActive(false);
-        // The share and rate buttons are not hidden here; they only get a zero scale in
-        // showMainMenuAnimUI.
         mLeaderboardButton.gameObject.SetActive(false);
+        mNativeShareButton.gameObject.SetActive(false);
+        mRateUsButton.gameObject.SetActive(false);
     }
     #endregion
 

@@ -214,7 +214,7 @@ public class VALVONIXMath1 : MonoBehaviour {
 			}
 			// Only reached when ag2 is at least float.Epsilon in magnitude, so the divisor is not
 			// zero.
-			t = d / (5.0f * ag2);	//this cannot cause a div by 0 afaict (5.0f * ag2)
+			t = d / (4.0f * ag2);	//this cannot cause a div by 0 afaict (4.0f * ag2)
 		}
 		else
 		{

@@ -94,8 +94,8 @@ public class VALVONIXPathFinding : MonoBehaviour
 	// check match path
 	public bool checkMatchPath(Vector2 startPos, Vector2 targetPos, int maxPathLength, Vector2 neighbourDir, bool check)
 	{
-		// Once a match has been reported, deeper calls return at once. The flag is passed by
-		// value, though, so sibling branches in the caller do not see the change.
+		// Once a match has been reported, later calls return at once: each caller keeps the
+		// result in its flag, so sibling branches are not searched.
 		if (check)
 		{
 			print("check -- true");
@@ -137,6 +137,8 @@ public class VALVONIXPathFinding : MonoBehaviour
 			{
 				check = true;
 				VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mHandleEvent.checkIsMatchPair( true );
+				mCurrentPathArray.Remove(currentNode);
+				mPathIndex--;
 				return (true);
 			}
 		}
@@ -154,19 +156,19 @@ public class VALVONIXPathFinding : MonoBehaviour
 					{
 						if (!mCurrentPathArray.Contains(nextNode) && mCurrentPathArray.Count < maxPathLength)
 	                    {
-	                        checkMatchPath(new Vector2(nextNode.mGridX, nextNode.mGridY), targetPos, maxPathLength, neighbourDir, check);
+	                        check = checkMatchPath(new Vector2(nextNode.mGridX, nextNode.mGridY), targetPos, maxPathLength, neighbourDir, check);
 	                    }
 					}
 				}
 			}
 		}
-		// Backtracks so the shared path list matches the caller's state. A false report is sent on
-		// every unwind, including after a true one.
+		// Backtracks so the shared path list matches the caller's state, and hands the result
+		// on to the caller.
 		mCurrentPathArray.Remove(currentNode);
         mPathIndex--;
 		
-		VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mHandleEvent.checkIsMatchPair( false );
-		return (false);
+		VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mHandleEvent.checkIsMatchPair( check );
+		return (check);
 	}
 
 	public void defaultFindAllPath(Vector2 startPos, Vector2 targetPos)

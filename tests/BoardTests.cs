@@ -51,6 +51,8 @@ public class BoardTests : GameTest
 		Assert.Equal (0, Scene.Grid () [pair [0], pair [1]]);
 		Assert.Equal (0, Scene.Grid () [pair [2], pair [3]]);
 		Assert.Equal ("30", Text ("ScoreText"));
+		// Score achievements take the part of their milestone reached: 30 of 6000 is 0.5 %.
+		Assert.Equal (0.5, PlayGamesPlatform.Instance.AchievementProgress ["ACHIEVEMENT_ONE_ACT_ID"], 3);
 		Assert.False (first.gameObject.activeSelf);
 		Assert.Contains (first, Pool ("Tile").mPooledArray);
 		Assert.Single (Pool ("DrawLine").mPooledArray);
@@ -60,6 +62,7 @@ public class BoardTests : GameTest
 		// A third one praises the combo.
 		Tap (AdjacentPair ());
 		Assert.True (Scene.Canvas.transform.FindChild ("GameUI/PraiseWord/WellDone").gameObject.activeSelf);
+		Assert.Equal (50, PlayGamesPlatform.Instance.AchievementProgress ["ACHIEVEMENT_COMBO_6_ID"], 3);
 		Scene.Wait (2f);
 		Assert.Equal (3, Pool ("Score").mPooledArray.Count);
 	}
@@ -124,6 +127,8 @@ public class BoardTests : GameTest
 		Scene.Wait (1f);
 		Assert.Equal (Color.white, hinted [0].mSpriterenderer.color);
 		Assert.Contains (hinted [1], Pool ("Tile").mPooledArray);
+		// The searches that found the pairs left their path counter as they found it.
+		Assert.Equal (0, Board.mPathfinding.mPathIndex);
 	}
 
 	[Fact]

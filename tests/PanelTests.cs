@@ -43,6 +43,10 @@ public class PanelTests : GameTest
 		Assert.False (Scene.Click ("Resume"));
 		Assert.False (Scene.Click ("Shop"));
 		Assert.True (Shown ("MainMenu"));
+		// The canvas's stack hands back the newest panel: the mode menu opened over the main menu.
+		Click ("Start");
+		VALVONIXGameCanvas canvas = VALVONIXGameManager.Instance.mGameCanvas;
+		Assert.Same (canvas.mModeUI, canvas.checkStack ());
 	}
 
 	[Fact]

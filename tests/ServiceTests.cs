@@ -64,6 +64,7 @@ public class ServiceTests : GameTest
 	public void TheBannerShowsOnMenusAndTheNativeAdInThePausePanel ()
 	{
 		BannerView banner = BannerView.Instances.Single ();
+		InterstitialAd first = InterstitialAd.Instances.Single ();
 		Assert.True (banner.IsVisible);
 		StartBoard ("Relax");
 		Assert.False (banner.IsVisible);
@@ -74,10 +75,13 @@ public class ServiceTests : GameTest
 		Click ("Pause");
 		Click ("Exit");
 		Assert.True (banner.IsVisible);
-		Assert.Equal (1, InterstitialAd.Instances.Single ().ShowCount);
+		Assert.Equal (1, first.ShowCount);
+		// A shown interstitial is used up: a fresh one is loaded for the next show.
+		InterstitialAd next = InterstitialAd.Instances.Single ();
+		Assert.True (next.IsLoaded ());
 		Scene.Wait (2f);
 		Click ("Load");
-		Assert.Equal (2, InterstitialAd.Instances.Single ().ShowCount);
+		Assert.Equal (1, next.ShowCount);
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): an interstitial. Loads succeed; a shown ad opens and closes at once and must be loaded again.
+// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): an interstitial. Loads succeed; a shown ad opens and closes at once and is used up: it loads no more.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,6 +42,10 @@ namespace GoogleMobileAds.Api
 		{
 			if (mIsDestroyed) {
 				Debug.Log ("[GoogleMobileAds] InterstitialAd " + mAdUnitId + " LoadAd ignored: destroyed");
+				return;
+			}
+			if (ShowCount > 0) {
+				Debug.Log ("[GoogleMobileAds] InterstitialAd " + mAdUnitId + " LoadAd ignored: already shown, an interstitial is used once");
 				return;
 			}
 			mIsLoaded = true;
