@@ -112,7 +112,7 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 		mMoveEmptyNeighbourType = (eMoveEmptyNeighbourType)x;
 		if (mModeType != eModeType.eModeTypeRelax) {
 			// Timed modes gain 180 seconds for each stage cleared.
-			VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.mGameTime += 180;
+			VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.mGameTime += VALVONIXSetting.GET_TIME_NEXT_LEVEL;
 			VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.updateMaxTime ();
 			// The rating prompt appears once, on reaching stage 5. The flag is saved at once so it
 			// does not return.
@@ -196,8 +196,8 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 		mIsUseHint = false;
 		mMoveEmptyNeighbourType = eMoveEmptyNeighbourType.eMoveEmptyNeighbourTypeNone;
 
-		mFindValue = 3;
-		mShuffleValue = 5;
+		mFindValue = VALVONIXSetting.START_GAME_FIND_VALUE;
+		mShuffleValue = VALVONIXSetting.START_GAME_SHUFFLE_VALUE;
 
 		switch (difficultType) {
 			case eDifficultType.eDifficultTypeEasy:
@@ -219,10 +219,10 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 				VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.hideTime ();
 				break;
 			case eModeType.eModeTypeSurvival:
-				VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.restartGameTime (600f);
+				VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.restartGameTime (VALVONIXSetting.SURVIVAL_GAME_TIME);
 				break;
 			case eModeType.eModeTypeChallange:
-				VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.restartGameTime (300f);
+				VALVONIXSingletonClass<VALVONIXTimeManager>.Instance.restartGameTime (VALVONIXSetting.CHALLANGE_GAME_TIME);
 				break;
 
 			default:

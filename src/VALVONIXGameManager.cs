@@ -88,7 +88,7 @@ public class VALVONIXGameManager : VALVONIXSingletonClass<VALVONIXGameManager>
         // Game data is loaded before the best score.
         VALVONIXSaveManager.Instance.loadGameData();
         VALVONIXSaveManager.Instance.loadBestScore();
-        Application.targetFrameRate = 200;
+        Application.targetFrameRate = VALVONIXSetting.TARGET_FRAMERATE;
     }
   
     public bool compareCurrentScore()

@@ -304,9 +304,9 @@ public class VALVONIXGameUI : VALVONIXPanelUI<VALVONIXObjectPool>
         {
             time = 0;
         }
-        // The combo window is fixed at 3 seconds here, e.g. 1.5 left gives a scale of 0.5. A
-        // longer combo time would make the scale go above 1.
-        mCurrentComboTimePercentage = time / 3f;
+        // The fill is the fraction of the combo window left, e.g. 1.5 left of 3 seconds gives a
+        // scale of 0.5.
+        mCurrentComboTimePercentage = time / VALVONIXSetting.COMBO_TIME;
         mComboTimeText.text = VALVONIXUtil.convertSecondToTime2(time);
         Vector3 newScale = new Vector3(mCurrentComboTimePercentage, 1, 1);
         mComboTimeForegroundBar.transform.localScale = newScale;

@@ -21,7 +21,7 @@ public class VALVONIXTimeManager : VALVONIXSingletonClass<VALVONIXTimeManager> {
 	void Start()
 	{
 		// 600 seconds is the default until restartGameTime sets another value.
-		mGameTime = 600f;
+		mGameTime = VALVONIXSetting.SURVIVAL_GAME_TIME;
 	}
 
 	public void hideTime()
@@ -48,16 +48,16 @@ public class VALVONIXTimeManager : VALVONIXSingletonClass<VALVONIXTimeManager> {
 		// The maximum is at least 600 in survival and at least 300 in challenge. A longer start
 		// raises it, so survival 450 gives 600 and 720 gives 720. Other modes leave it unchanged.
 		if (VALVONIXBoardManager.Instance.mModeType == eModeType.eModeTypeSurvival) {
-			if (mGameTime <= 600) {
-				mMaxGameTime = 600;
+			if (mGameTime <= VALVONIXSetting.SURVIVAL_GAME_TIME) {
+				mMaxGameTime = VALVONIXSetting.SURVIVAL_GAME_TIME;
 			}
 			else {
 				mMaxGameTime = mGameTime;
 			}
 		}
 		else if (VALVONIXBoardManager.Instance.mModeType == eModeType.eModeTypeChallange) {
-			if (mGameTime <= 300) {
-				mMaxGameTime = 300;
+			if (mGameTime <= VALVONIXSetting.CHALLANGE_GAME_TIME) {
+				mMaxGameTime = VALVONIXSetting.CHALLANGE_GAME_TIME;
 			}
 			else {
 				mMaxGameTime = mGameTime;
@@ -67,7 +67,7 @@ public class VALVONIXTimeManager : VALVONIXSingletonClass<VALVONIXTimeManager> {
 
 	public void startComboTime()
 	{
-		mComboTime = 3f;
+		mComboTime = VALVONIXSetting.COMBO_TIME;
 		mIsComboTimeStopRun = false;
 
 		VALVONIXGameManager.Instance.mGameCanvas.mGameUI.restartComboTime ();
