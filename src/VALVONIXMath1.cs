@@ -47,7 +47,7 @@ public class VALVONIXMath1 : MonoBehaviour {
 	{
 		// The result of this check is discarded, so a tangent that is not unit length is not
 		// rejected here.
-		Vec_IsNormalized_Eps (tangent);
+		Vec_IsNormalized (tangent);
 		
 		Vector3 c = Vector3.Cross (pointToMid, tangent);
 		Vector3 r = Vector3.Cross (tangent, c);
@@ -342,11 +342,11 @@ public class VALVONIXMath1 : MonoBehaviour {
 		}
 	}
 
-	public bool Vec_IsNormalized_Eps (Vector3 value)
+	public bool Vec_IsNormalized (Vector3 value)
 	{
-		float epsilon = Vector3.Dot (value, value);
-		// Only an exact squared length of 1 passes; no tolerance is applied despite the name.
-		return epsilon >= 1.0f && epsilon <= 1.0f;
+		float lengthSquared = Vector3.Dot (value, value);
+		// Only an exact squared length of 1 passes; no tolerance is applied.
+		return lengthSquared >= 1.0f && lengthSquared <= 1.0f;
 	}
 
 }

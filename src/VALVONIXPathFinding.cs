@@ -39,7 +39,7 @@ public class VALVONIXPathFinding : MonoBehaviour
 		tPathFromChild.Reverse();
 		// This turn count is computed but does not affect the result; the stored path never
 		// includes the start node.
-		int mTurnNumber = 0;
+		int turnNumber = 0;
 		Vector2 lastDirection = new Vector2 (0, 0);
 
 		for (int i =0; i<tPathFromChild.Count; i++) 
@@ -55,7 +55,7 @@ public class VALVONIXPathFinding : MonoBehaviour
 				if (newDirection != lastDirection)
 				{
 					lastDirection = newDirection;
-					mTurnNumber++;
+					turnNumber++;
 				}
 			}
 		}
@@ -112,7 +112,7 @@ public class VALVONIXPathFinding : MonoBehaviour
 		
 		if (currentNode == tTargetNode)
 		{
-			int mTurnNumber = 0;
+			int turnNumber = 0;
 			Vector2 lastDirection = new Vector2(0, 0);
 			for (int i = 0; i < mCurrentPathArray.Count; i++)
 			{	
@@ -128,12 +128,12 @@ public class VALVONIXPathFinding : MonoBehaviour
 					if (newDirection != lastDirection)
 					{
 						lastDirection = newDirection;
-						mTurnNumber++;
+						turnNumber++;
 					}
 				}					
 			}
 
-			if (mTurnNumber <= 3)
+			if (turnNumber <= 3)
 			{
 				check = true;
 				VALVONIXSingletonClass<VALVONIXGameManager>.Instance.mHandleEvent.checkIsMatchPair( true );
@@ -152,7 +152,7 @@ public class VALVONIXPathFinding : MonoBehaviour
 				{
 					// Stops exploring as soon as the path built so far has more than three
 					// segments.
-					if( isTurnLessThanMinimumTurn(mCurrentPathArray) == true)
+					if( isTurnWithinMaximumTurn(mCurrentPathArray) == true)
 					{
 						if (!mCurrentPathArray.Contains(nextNode) && mCurrentPathArray.Count < maxPathLength)
 	                    {
@@ -218,7 +218,7 @@ public class VALVONIXPathFinding : MonoBehaviour
 			{
 				if (nextNode.mIsNotWalkable || nextNode == tTargetNode)
 				{
-					if (isTurnLessThanMinimumTurn( mCurrentPathArray ) == true)
+					if (isTurnWithinMaximumTurn( mCurrentPathArray ) == true)
 					{
 						if (!mCurrentPathArray.Contains(nextNode) && mCurrentPathArray.Count < maxPathLength)
 						{
@@ -276,11 +276,11 @@ public class VALVONIXPathFinding : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite the name, this returns true when the path has three or fewer segments.
+	/// True when the path has three or fewer segments.
 	/// </summary>
-	public bool isTurnLessThanMinimumTurn(List<VALVONIXNode> pathList)
+	public bool isTurnWithinMaximumTurn(List<VALVONIXNode> pathList)
 	{
-		int mTurnNumber = 0;
+		int turnNumber = 0;
 		Vector2 lastDirection = new Vector2 (0, 0);
 		
 		for (int i =0; i<pathList.Count; i++) 
@@ -297,12 +297,12 @@ public class VALVONIXPathFinding : MonoBehaviour
 				if (newDirection != lastDirection)
 				{
 					lastDirection = newDirection;
-					mTurnNumber++;
+					turnNumber++;
 				}
 			}				
 		}
 
-		if (mTurnNumber <= 3)
+		if (turnNumber <= 3)
 		{
 			return (true);
 		}
@@ -312,7 +312,7 @@ public class VALVONIXPathFinding : MonoBehaviour
 
 	public void checkTurn()
 	{
-		int mTurnNumber = 0;
+		int turnNumber = 0;
 		Vector2 lastDirection = new Vector2 (0, 0);
 		
 		for (int i = 0; i < mCurrentPathArray.Count; i++) 
@@ -329,12 +329,12 @@ public class VALVONIXPathFinding : MonoBehaviour
 				if (newDirection != lastDirection)
 				{
 					lastDirection = newDirection;
-					mTurnNumber++;
+					turnNumber++;
 				}
 			}
 		}
 		
-		if (mTurnNumber <= 3)
+		if (turnNumber <= 3)
 		{		
 			addPath();
 		}

@@ -17,21 +17,21 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 
 
 		for (int i = 0; i < mProductArray.Count; i++) {
-			VALVONIXShopProductUI _tileSelect = mProductArray [i] as VALVONIXShopProductUI;
+			VALVONIXShopProductUI _product = mProductArray [i] as VALVONIXShopProductUI;
 			// Positions are recorded before any row is hidden, so rows can later be shifted up
 			// into the first slots.
-			mPosArray.Add (_tileSelect.GetComponent<RectTransform> ().anchoredPosition);
+			mPosArray.Add (_product.GetComponent<RectTransform> ().anchoredPosition);
 
 			switch ((eShopType)i) {
 			case eShopType.eShopTypeWatchADSTime:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Watch ads to get 3 minutes longer");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("WatchAdsTimeIcon");
-				_tileSelect.useIAPType ();
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Watch ads to get 3 minutes longer");
+				_product.updatePrice ();
+				_product.updateImage ("WatchAdsTimeIcon");
+				_product.useIAPType ();
 				// Listeners are added once here. Each press plays a sound and shows a rewarded
 				// video for extra time.
-				_tileSelect.mAdsButton.onClick.AddListener (delegate {
+				_product.mAdsButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 					VALVONIXSingletonClass<VALVONIXAdsManager>.Instance.mVideoReward.show(eVideoRewardType.eVideoRewardWatchTime);
 					VALVONIXSingletonClass<VALVONIXAnalyticManager>.Instance.trackTimeVideoReward();
@@ -40,12 +40,12 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 				break;
 
 			case eShopType.eShopTypeWatchADSFind:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Watch ads to get 2x finds");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("WatchAdsFindIcon");
-				_tileSelect.useIAPType ();
-				_tileSelect.mAdsButton.onClick.AddListener (delegate {
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Watch ads to get 2x finds");
+				_product.updatePrice ();
+				_product.updateImage ("WatchAdsFindIcon");
+				_product.useIAPType ();
+				_product.mAdsButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 					VALVONIXSingletonClass<VALVONIXAdsManager>.Instance.mVideoReward.show(eVideoRewardType.eVideoRewardWatchFind);
 					VALVONIXSingletonClass<VALVONIXAnalyticManager>.Instance.trackFindVideoReward();
@@ -53,13 +53,13 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 				break;
 
 			case eShopType.eShopTypeBUYFind10x:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Get 10x finds to solve more faster");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("Find10xIcon");
-				_tileSelect.useIAPType ();
-				_tileSelect.useNote ();
-				_tileSelect.mBuyButton.onClick.AddListener (delegate {
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Get 10x finds to solve more faster");
+				_product.updatePrice ();
+				_product.updateImage ("Find10xIcon");
+				_product.useIAPType ();
+				_product.useNote ();
+				_product.mBuyButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 					VALVONIXSingletonClass<VALVONIXUnityIAPManager>.Instance.buyConsumableWithIapType(eIAPStoreType.eIAPStoreTypeFind10x);
 				});
@@ -67,25 +67,25 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 
 			case eShopType.eShopTypeBuyFind30x:
 
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Get 30x finds to become onet master");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("Find30xIcon");
-				_tileSelect.useIAPType ();
-				_tileSelect.useNote ();
-				_tileSelect.mBuyButton.onClick.AddListener (delegate {
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Get 30x finds to become onet master");
+				_product.updatePrice ();
+				_product.updateImage ("Find30xIcon");
+				_product.useIAPType ();
+				_product.useNote ();
+				_product.mBuyButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 
 					VALVONIXSingletonClass<VALVONIXUnityIAPManager>.Instance.buyConsumableWithIapType(eIAPStoreType.eIAPStoreTypeFind30x);
 				});
 				break;
 			case eShopType.eShopTypeWatchADSShuffle:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Watch ads to get 2x shuffle");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("WatchAdsShuffleIcon");
-				_tileSelect.useIAPType ();
-				_tileSelect.mAdsButton.onClick.AddListener (delegate {
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Watch ads to get 2x shuffle");
+				_product.updatePrice ();
+				_product.updateImage ("WatchAdsShuffleIcon");
+				_product.useIAPType ();
+				_product.mAdsButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 					VALVONIXSingletonClass<VALVONIXAdsManager>.Instance.mVideoReward.show(eVideoRewardType.eVideoRewardWatchShuffle);
 					VALVONIXSingletonClass<VALVONIXAnalyticManager>.Instance.trackShuffleVideReward();
@@ -95,26 +95,26 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 				break;
 
 			case eShopType.eShopTypeBuyShuffle10x:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Get 10x Shuffles to find more easy pairs");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("Shuffle10xIcon");
-				_tileSelect.useIAPType ();
-				_tileSelect.useNote ();
-				_tileSelect.mBuyButton.onClick.AddListener (delegate {
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Get 10x Shuffles to find more easy pairs");
+				_product.updatePrice ();
+				_product.updateImage ("Shuffle10xIcon");
+				_product.useIAPType ();
+				_product.useNote ();
+				_product.mBuyButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 
 					VALVONIXSingletonClass<VALVONIXUnityIAPManager>.Instance.buyConsumableWithIapType(eIAPStoreType.eIAPStoreTypeShuffle10x);
 				});
 				break;
 			case eShopType.eShopTypeBuyShuffle30x:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Get 30x Shuffles to find more easy pairs");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("Shuffle30xIcon");
-				_tileSelect.useIAPType ();
-				_tileSelect.useNote ();
-				_tileSelect.mBuyButton.onClick.AddListener (delegate {
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Get 30x Shuffles to find more easy pairs");
+				_product.updatePrice ();
+				_product.updateImage ("Shuffle30xIcon");
+				_product.useIAPType ();
+				_product.useNote ();
+				_product.mBuyButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 
 					VALVONIXSingletonClass<VALVONIXUnityIAPManager>.Instance.buyConsumableWithIapType(eIAPStoreType.eIAPStoreTypeShuffle30x);
@@ -122,13 +122,13 @@ public class VALVONIXShopUI : VALVONIXPanelUI<VALVONIXObjectPool> {
 
 				break;
 			case eShopType.eShopTypeRemoveAds:
-				_tileSelect.setShopType ((eShopType)i);
-				_tileSelect.updateDesc("Remove ads from game");
-				_tileSelect.updatePrice ();
-				_tileSelect.updateImage ("RemoveAdsIcon");
-				_tileSelect.useIAPType ();
+				_product.setShopType ((eShopType)i);
+				_product.updateDesc("Remove ads from game");
+				_product.updatePrice ();
+				_product.updateImage ("RemoveAdsIcon");
+				_product.useIAPType ();
 				// Remove-ads is bought as a non-consumable. The rows above are consumables.
-				_tileSelect.mBuyButton.onClick.AddListener (delegate {
+				_product.mBuyButton.onClick.AddListener (delegate {
 					VALVONIXSingletonClass<VALVONIXUnityIAPManager>.Instance.buyNonConsumableWithIapType(eIAPStoreType.eIAPStoreTypeRemoveAds);
 					VALVONIXSingletonClass<VALVONIXSoundManager>.Instance.playButtonSound1();
 
