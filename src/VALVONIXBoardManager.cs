@@ -670,8 +670,6 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 						// Once a path has been found the search stops. Here only the flag matters;
 						// nothing is shown to the player.
 						if (VALVONIXGameManager.gStopFind) {
-							foreach (var tile in pairArray) {
-							}
 							pairArray.Clear ();
 							return;
 						}
@@ -699,8 +697,6 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 					}
 					for (int j = mTileArray.Count - 1; j >= 0; j--) {
 						if (VALVONIXGameManager.gStopFind) {
-							foreach (var tile in pairArray) {
-							}
 							pairArray.Clear ();
 							return;
 						}
@@ -861,10 +857,6 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 			middlePos = (target2.transform.position - target1.transform.position) * 0.5f;
 			middlePos = target1.transform.position + middlePos;
 
-			for (int i = 0; i < pathArray.Count; i++) {
-				var node = pathArray [i];
-			}
-
 			mPath = pathArray;
 
 			if (mCurrentTargetArray.Count >= 2) {
@@ -945,12 +937,11 @@ public class VALVONIXBoardManager : VALVONIXSingletonClassPrefabs<VALVONIXBoardM
 			var endNode = mGridArray [(int)mEndNode.x, (int)mEndNode.y];
 			VALVONIXNode currentNode;
 
-			var arrayMgr = mGridArray;
-			int row = arrayMgr.GetLength (0);
-			int col = arrayMgr.GetLength (1);
+			int row = mGridArray.GetLength (0);
+			int col = mGridArray.GetLength (1);
 			for (int i = 0; i < row; i++) {
 				for (int j = 0; j < col; j++) {
-					currentNode = arrayMgr [i, j];
+					currentNode = mGridArray [i, j];
 					Gizmos.color = currentNode.mIsNotWalkable ? Color.yellow : Color.white;
 					Gizmos.DrawCube (currentNode.mWorldPos, Vector3.one * 0.5f);
 

@@ -26,9 +26,9 @@ public class VALVONIXMultiTransitionButton : Button {
 				{
 					// With isUseParent set, siblings of the target graphic are tinted too, along
 					// with the parent's own graphics.
-					m_graphics = (base.targetGraphic as Graphic).transform.parent.GetComponentsInChildren<Graphic>();
+					m_graphics = base.targetGraphic.transform.parent.GetComponentsInChildren<Graphic>();
 				}else{
-					m_graphics = (base.targetGraphic as Graphic).transform.GetComponentsInChildren<Graphic>();
+					m_graphics = base.targetGraphic.transform.GetComponentsInChildren<Graphic>();
 				}
 			}
 			return m_graphics;

@@ -44,8 +44,7 @@ public class VALVONIXSaveManager : VALVONIXSingletonClass<VALVONIXSaveManager> {
 	/// </summary>
 	public void printALLSaveData ()
 	{
-		VALVONIXGameManager _gm = VALVONIXGameManager.Instance;
-		foreach (var item in _gm.mScoreDict) {
+		foreach (var item in VALVONIXGameManager.Instance.mScoreDict) {
 			
 			foreach (var item2 in item.Value.mDifficultDict) {
 				print (string.Empty + item.Key + " = score" + item2 + " check" + item.Value.mDifficultDict.Count);
